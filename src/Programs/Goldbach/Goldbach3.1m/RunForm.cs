@@ -719,6 +719,7 @@ namespace MyNamespace
 				pi = Convert.ToDouble(strR[0]);
 				p1 = Convert.ToDouble(strR[1]);
 				n = Convert.ToDouble(strR[2]);
+				nPS = 2;		// scan the primes again from the start for this n
 				startI = Convert.ToInt32(strR[3]);
 				prCnt = Convert.ToInt32(strR[4]);
 				mC = Convert.ToInt32(strR[5]);
