@@ -764,7 +764,7 @@ namespace MyNamespace
 					nS[i] = Convert.ToDouble(strR[1]);
 					q1[i] = Convert.ToDouble(strR[2]);
 					q2[i] = Convert.ToDouble(strR[3]);
-					ti[i] = Convert.ToString(strR[5]);
+					ti[i] = Convert.ToString(strR[5]).Trim('"');	// written between quotes
 					mi[i] = Convert.ToDouble(strR[6]);
 					if(i == 1 || i == ai)
 						Global.PLn("" + ix + " " + q1[i] + " " + q2[i] + " " +
