@@ -1,3 +1,4 @@
+using System.IO;
 using Xunit;
 
 namespace MyNamespace
@@ -17,6 +18,25 @@ namespace MyNamespace
                 do p++; while (!IsPrime(p));
                 Assert.Equal(p, NPrimes.iP[i]);
             }
+        }
+
+        [Fact]
+        public void ReadSnapShotNPReadsWhatWriteSnapShotNPWrote()
+        {
+            new NPrimes();
+            new NPrimes(500, 100);
+            NPrimes.NPrime(500);
+            double[] iQ = (double[])NPrimes.iQ.Clone();
+            int[] jQ = (int[])NPrimes.jQ.Clone();
+            MemoryStream stream = new MemoryStream();
+            StreamWriter writer = new StreamWriter(stream);
+            NPrimes.WriteSnapShotNP(writer);
+            writer.Flush();
+            new NPrimes(500, 100);
+            Global.runTextOut = new System.Windows.Forms.RichTextBox();
+            Assert.True(NPrimes.ReadSnapShotNP(new StreamReader(new MemoryStream(stream.ToArray()))));
+            Assert.Equal(iQ, NPrimes.iQ);
+            Assert.Equal(jQ, NPrimes.jQ);
         }
 
         private static bool IsPrime(int p)

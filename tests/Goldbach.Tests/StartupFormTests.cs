@@ -24,6 +24,35 @@ namespace MyNamespace
         }
 
         [Fact]
+        public void ExitEscOrClosingEndsTheProgram()
+        {
+            Ends(start => ((Button)start.Controls["buttonExit"]).PerformClick());
+            Ends(start => Press(start.Controls["textBoxCyc"], Keys.Escape));
+            Ends(start => start.Close());
+        }
+
+        // Runs the startup window as Main does, until this step ends the program
+        private static void Ends(System.Action<StartupForm> step)
+        {
+            StartupForm start = new StartupForm();
+            using (Timer timer = new Timer())
+            {
+                timer.Tick += (s, e) => { timer.Stop(); step(start); };
+                timer.Start();
+                Application.Run(start);
+            }
+            Assert.True(start.IsDisposed);
+        }
+
+        // A key pressed in this control
+        internal static bool Press(Control c, Keys key)
+        {
+            typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic |
+                System.Reflection.BindingFlags.Instance).Invoke(c, new object[] { new KeyEventArgs(key) });
+            return true;
+        }
+
+        [Fact]
         public void SettingsEnableRunOnlyWhenAllAreValid()
         {
             using (StartupForm start = new StartupForm())
