@@ -119,10 +119,21 @@ namespace MyNamespace
             Assert.Matches("^4 64 [0-9]+ [0-9]+ 128 .* 3$", Row("GoldbachRFile.txt", "4"));
         }
 
+        // The ways to write 2n as d + q, with primes 3 <= d <= n <= q, counted as NoOfWays does
+        private static double Ways(double n)
+        {
+            System.Func<double, bool> prime = x => { for (double i = 2; i * i <= x; i++) if (x % i == 0) return false; return x >= 3; };
+            double ways = 0;
+            for (double q = n; q <= n + n - 3; q++) if (prime(q) && prime(n + n - q)) ways++;
+            return ways;
+        }
+
         [Fact]
         public void WritesKeepThePreviousFiles()
         {
+            // past n = 271 the writes come while the ways of an n are being counted
             Run("2000",
+                () => MaxPrime() > 1200,
                 () => Click("Write Results"),
                 () => File.Exists("GoldbachRFile.txt"),
                 () => Click("Write &All"),
@@ -135,6 +146,15 @@ namespace MyNamespace
             Assert.Contains("End of table!", File.ReadAllText("GoldbachRFile.txt"));
             Assert.Contains("Goldbach SnapShot: pi; p1; n; startI; prCnt; mC", File.ReadAllText("GoldbachSnapS.Bak"));
             Assert.Contains("End of File GoldbachSnapS.txt  (qSize = 10000, rSize = 500)", File.ReadAllText("GoldbachSnapS.txt"));
+            Assert.Contains("End of table!", File.ReadAllText("GoldbachRfile.Bak"));
+            // only counted numbers, each with its ways, so that a read goes on from the n after them
+            string[] snapShot = File.ReadAllLines("GoldbachSnapS.txt");
+            int ai = System.Convert.ToInt32(snapShot[8].Substring(3));
+            for (int i = 4; i <= ai; i++)
+            {
+                string[] entry = snapShot[8 + i].Split(' ');
+                Assert.Equal(Ways(System.Convert.ToDouble(entry[1])), System.Convert.ToDouble(entry[6]));
+            }
         }
 
         [Fact]

@@ -485,10 +485,9 @@ namespace MyNamespace
 			// note: n is a double to cover larger than
 			//   int32 max value
 			// call NoOfWays() round p,q
-						n = i;
-						ai++;
-						nS[ai] = n;
-						nWays = NoOfWays(n, out q1[ai], out q2[ai]);
+						// n and ai move on to i once its ways are counted
+						nS[ai + 1] = i;
+						nWays = NoOfWays(i, out q1[ai + 1], out q2[ai + 1]);
 						if(flagQuit) return;
 						if(SnapShotRead)
 						{
@@ -497,6 +496,8 @@ namespace MyNamespace
 						}
 						else
 						{
+							n = i;
+							ai++;
 							mi[ai] = nWays;
 							TimeIt();
 							ti[ai] = sTime;
