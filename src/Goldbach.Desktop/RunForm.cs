@@ -45,12 +45,12 @@ namespace MyNamespace
 		StreamWriter writeSSFile;
 
 		private System.ComponentModel.IContainer components;
-		private System.Windows.Forms.MenuItem menFile;
+		private System.Windows.Forms.MenuItem menuFile;
 		private System.Windows.Forms.MenuItem menuReadSnapShot;
 		private System.Windows.Forms.MenuItem menuWriteSnapShot;
 		private System.Windows.Forms.MenuItem menuWriteResults;
 		private System.Windows.Forms.MenuItem menuTestTooLarge;
-		private System.Windows.Forms.MenuItem menuItem5;
+		private System.Windows.Forms.MenuItem menuSeparator;
 		private System.Windows.Forms.MenuItem menuPause;
 		private System.Windows.Forms.MenuItem menuExit;
 		private System.Windows.Forms.MenuItem menuAbout;
@@ -67,7 +67,7 @@ namespace MyNamespace
 		private System.Windows.Forms.MenuItem menuHelp;
 		private System.Windows.Forms.MenuItem menuHelpForm;
 		private System.Windows.Forms.MenuItem menuWriteAll;
-		private System.Windows.Forms.MenuItem menuItem1;
+		private System.Windows.Forms.MenuItem menuPriority;
 		private System.Windows.Forms.MenuItem menuHighest;
 		private System.Windows.Forms.MenuItem menuAboveNormal;
 		private System.Windows.Forms.MenuItem menuNormal;
@@ -102,16 +102,16 @@ namespace MyNamespace
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RunForm));
 			this.mainMenuRun = new System.Windows.Forms.MainMenu(this.components);
-			this.menFile = new System.Windows.Forms.MenuItem();
+			this.menuFile = new System.Windows.Forms.MenuItem();
 			this.menuReadSnapShot = new System.Windows.Forms.MenuItem();
 			this.menuWriteAll = new System.Windows.Forms.MenuItem();
 			this.menuWriteSnapShot = new System.Windows.Forms.MenuItem();
 			this.menuWriteResults = new System.Windows.Forms.MenuItem();
 			this.menuTestTooLarge = new System.Windows.Forms.MenuItem();
-			this.menuItem5 = new System.Windows.Forms.MenuItem();
+			this.menuSeparator = new System.Windows.Forms.MenuItem();
 			this.menuPause = new System.Windows.Forms.MenuItem();
 			this.menuExit = new System.Windows.Forms.MenuItem();
-			this.menuItem1 = new System.Windows.Forms.MenuItem();
+			this.menuPriority = new System.Windows.Forms.MenuItem();
 			this.menuHighest = new System.Windows.Forms.MenuItem();
 			this.menuAboveNormal = new System.Windows.Forms.MenuItem();
 			this.menuNormal = new System.Windows.Forms.MenuItem();
@@ -135,23 +135,23 @@ namespace MyNamespace
 			// mainMenuRun
 			// 
 			this.mainMenuRun.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-																						this.menFile,
-																						this.menuItem1,
+																						this.menuFile,
+																						this.menuPriority,
 																						this.menuHelp});
 			// 
-			// menFile
+			// menuFile
 			// 
-			this.menFile.Index = 0;
-			this.menFile.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+			this.menuFile.Index = 0;
+			this.menuFile.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																					this.menuReadSnapShot,
 																					this.menuWriteAll,
 																					this.menuWriteSnapShot,
 																					this.menuWriteResults,
 																					this.menuTestTooLarge,
-																					this.menuItem5,
+																					this.menuSeparator,
 																					this.menuPause,
 																					this.menuExit});
-			this.menFile.Text = "&File";
+			this.menuFile.Text = "&File";
 			// 
 			// menuReadSnapShot
 			// 
@@ -183,10 +183,10 @@ namespace MyNamespace
 			this.menuTestTooLarge.Text = "Test \'&Too Large\'";
 			this.menuTestTooLarge.Click += new System.EventHandler(this.menuTestTooLarge_Click);
 			// 
-			// menuItem5
+			// menuSeparator
 			// 
-			this.menuItem5.Index = 5;
-			this.menuItem5.Text = "-";
+			this.menuSeparator.Index = 5;
+			this.menuSeparator.Text = "-";
 			// 
 			// menuPause
 			// 
@@ -200,16 +200,16 @@ namespace MyNamespace
 			this.menuExit.Text = "E&xit";
 			this.menuExit.Click += new System.EventHandler(this.menuExit_Click);
 			// 
-			// menuItem1
+			// menuPriority
 			// 
-			this.menuItem1.Index = 1;
-			this.menuItem1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+			this.menuPriority.Index = 1;
+			this.menuPriority.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																					  this.menuHighest,
 																					  this.menuAboveNormal,
 																					  this.menuNormal,
 																					  this.menuBelowNormal,
 																					  this.menuLowest});
-			this.menuItem1.Text = "Priority";
+			this.menuPriority.Text = "Priority";
 			// 
 			// menuHighest
 			// 
@@ -387,7 +387,7 @@ namespace MyNamespace
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "Goldbach - Goldbach\'s Conjecture - Run";
 			this.Resize += new System.EventHandler(this.RunForm_Resize);
-			this.Closing += new System.ComponentModel.CancelEventHandler(this.memberFormClosing);
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.RunForm_Closing);
 			this.ResumeLayout(false);
 		}
 
@@ -409,7 +409,7 @@ namespace MyNamespace
 				Global.runFormUp = true;
 				// set Global run settings:
 				Global.SetPriority(iPri);
-				CheckPrioity();
+				CheckPriority();
 				cyc = iCyc;
 				rSize = iRSize;
 				nS = new double[rSize + 1];
@@ -1211,7 +1211,7 @@ namespace MyNamespace
 			buttonQuit_Click(sender, e);
 		} // end menuExit_Click()
 
-		private void CheckPrioity()
+		private void CheckPriority()
 		{
 			menuHighest.Checked = Global.pri == 2;
 			menuAboveNormal.Checked = Global.pri == 1;
@@ -1223,31 +1223,31 @@ namespace MyNamespace
 		private void menuHighest_Click(object sender, System.EventArgs e)
 		{
 			Global.SetPriority(2);
-			CheckPrioity();
+			CheckPriority();
 		}  // end menuHighest_Click()
 
 		private void menuAboveNormal_Click(object sender, System.EventArgs e)
 		{
 			Global.SetPriority(1);
-			CheckPrioity();
+			CheckPriority();
 		}	// end menuAboveNormal_Click()
 
 		private void menuNormal_Click(object sender, System.EventArgs e)
 		{
 			Global.SetPriority(0);
-			CheckPrioity();
+			CheckPriority();
 		}	// end menuNormal_Click()
 
 		private void menuBelowNormal_Click(object sender, System.EventArgs e)
 		{
 			Global.SetPriority(-1);
-			CheckPrioity();
+			CheckPriority();
 		}	// end menuBelowNormal_Click()
 
 		private void menuLowest_Click(object sender, System.EventArgs e)
 		{
 			Global.SetPriority(-2);
-			CheckPrioity();
+			CheckPriority();
 		} // end menuLowest_Click()
 
 		private void timerRun_Tick(object sender, System.EventArgs e)
@@ -1262,13 +1262,13 @@ namespace MyNamespace
 				this.ClientRectangle.Height - y0 - 1);
 		} // end RunForm_Resize()
 
-		private void memberFormClosing(object sender, System.ComponentModel.CancelEventArgs e)
+		private void RunForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			// cancel tentative closure of form:
 			e.Cancel = true;
 			// test for quit
 			TestQuit();
-		} // end memberFormClosing()
+		} // end RunForm_Closing()
 
 		private void richTextOut_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{

@@ -196,7 +196,7 @@ namespace MyNamespace
             this.Name = "StartupForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "<App.Title> - Startup";
-            this.Closing += new System.ComponentModel.CancelEventHandler(this.memberFormClosing);
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.StartupForm_Closing);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.buttonRun_KeyDown);
             this.Load += new System.EventHandler(this.StartupForm_Load);
             this.ResumeLayout(false);
@@ -402,7 +402,7 @@ namespace MyNamespace
                 Dispose(true);
             }
         }
-        private void memberFormClosing(object sender, System.ComponentModel.CancelEventArgs e)
+        private void StartupForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             Dispose(true);
         }
