@@ -472,7 +472,7 @@ namespace MyNamespace
 			  ti[3] = sTime;
 
 				ai = 3;		  // index to nS[] for the current highest number found
-				startI = 4;		 // starting value for ProcessN() loop
+				startI = 4;		 // starting value for the Run() loop
 				j = ai;		  // for tracking highest array entry
 
 				// initialize and output to the screen:
@@ -603,7 +603,7 @@ namespace MyNamespace
 			//
 			// upon return pa and pb will contain the two primes "a" and
 			// "b" that satisfy: 2n=a+b and "a" is the SMALLEST value
-			// (and hence "b" the largest) from the PrimesClass array
+			// (and hence "b" the largest) from the NPrimes.iP array
 
 			int nWays = 0;
 			int j = nPS;
