@@ -397,7 +397,6 @@ namespace MyNamespace
 			int i, j;
 			double nWays;
 			int k;
-			DialogResult x;
 
 			try
 			{
@@ -443,7 +442,7 @@ namespace MyNamespace
 				sSFBak = Global.pName + "SnapS.Bak";
 				pi = 0;
 				// initialize timer:
-				time0 = (int)(System.Environment.TickCount / 1000);
+				time0 = System.Environment.TickCount / 1000;
 				Global.PLn("The system was booted-up " + FormatTime(time0) + " ago.");
 				timeP = time0;
 				TimeIt();
@@ -536,7 +535,7 @@ namespace MyNamespace
 		}
 			catch(System.IndexOutOfRangeException e)
 			{
-				x = System.Windows.Forms.MessageBox.Show(e.Message,
+				System.Windows.Forms.MessageBox.Show(e.Message,
 				  Global.title + " - Exception", MessageBoxButtons.OK,
 				  MessageBoxIcon.Asterisk);	
 				flagTooLarge = true;
@@ -546,7 +545,7 @@ namespace MyNamespace
 			}
 			catch (System.SystemException e)
 			{
-				x = System.Windows.Forms.MessageBox.Show(e.Message,
+				System.Windows.Forms.MessageBox.Show(e.Message,
 				  Global.title + " - Exception", MessageBoxButtons.OK,
 				  MessageBoxIcon.Asterisk);	
 				WaitToQuit();
@@ -693,7 +692,7 @@ namespace MyNamespace
 			try
 			{
 				Global.runTextOut.Text = "";
-				Global.PLn("The system was booted-up " + FormatTime((int)(System.Environment.TickCount/1000))
+				Global.PLn("The system was booted-up " + FormatTime(System.Environment.TickCount/1000)
 					+ " ago.");
 				TimeIt();
 				Global.PLn("");
@@ -765,7 +764,7 @@ namespace MyNamespace
 					nS[i] = Convert.ToDouble(strR[1]);
 					q1[i] = Convert.ToDouble(strR[2]);
 					q2[i] = Convert.ToDouble(strR[3]);
-					ti[i] = Convert.ToString(strR[5]).Trim('"');	// written between quotes
+					ti[i] = strR[5].Trim('"');	// written between quotes
 					mi[i] = Convert.ToDouble(strR[6]);
 					if(i == 1 || i == ai)
 						Global.PLn("" + ix + " " + q1[i] + " " + q2[i] + " " +
@@ -802,7 +801,7 @@ namespace MyNamespace
 			//   timeD = (time1 - time0) display time
 			// make sure clock rollover does not fluster us:
 
-			time1 = (int)(System.Environment.TickCount / 1000);
+			time1 = System.Environment.TickCount / 1000;
 			if(time1 < timeP)
 				time0 -= (int)(Math.Pow(2, 31)/1000);
 			timeP = time1;
@@ -812,13 +811,12 @@ namespace MyNamespace
 
 		private void WaitForPause()
 		{
-			DialogResult x;
 			int t;
 			buttonPause.Text = "OK";
 			DisableClicks();
 			TimeIt();
 			t = timeD;
-			x = System.Windows.Forms.MessageBox.Show(Global.pName + " is Paused. OK to Resume?",
+			System.Windows.Forms.MessageBox.Show(Global.pName + " is Paused. OK to Resume?",
 				Global.title, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			TimeIt();
 			// adjust timer:
@@ -919,10 +917,10 @@ namespace MyNamespace
 				si = 1;
 				while(si <= ai)
 				{
-					f = mi[si] - mi[(si-1)] - 1.0;
+					f = mi[si] - mi[si - 1] - 1.0;
 					while(f >= 0)
 					{
-						TOut(sw, RSt((double)nprn,5) +
+						TOut(sw, RSt(nprn,5) +
 							RSt(nS[si],10) + RSt(q1[si],10) + RSt(q2[si],10) +
 							RSt(2*nS[si],10) + RSt(ti[si],13) +
 							RSt((mi[si] - f),10));
@@ -1155,7 +1153,7 @@ namespace MyNamespace
       }
 			catch (System.Exception x)
 			{
-				Console.WriteLine(x.Message.ToString());
+				Console.WriteLine(x.Message);
 			}
 		} // end menuAbout_Click()
 
