@@ -84,7 +84,7 @@ namespace MyNamespace
             this.buttonExit.TabIndex = 1;
             this.buttonExit.Text = "Exit";
             this.buttonExit.Click += new System.EventHandler(this.buttonExit_Click);
-            this.buttonExit.KeyDown += new System.Windows.Forms.KeyEventHandler(this.buttonRun_KeyDown);
+            this.buttonExit.KeyDown += new System.Windows.Forms.KeyEventHandler(this.StartupForm_KeyDown);
             this.buttonRun.Cursor = System.Windows.Forms.Cursors.Hand;
             this.buttonRun.Location = new System.Drawing.Point(584, 416);
             this.buttonRun.Name = "buttonRun";
@@ -92,7 +92,7 @@ namespace MyNamespace
             this.buttonRun.TabIndex = 2;
             this.buttonRun.Text = "Run";
             this.buttonRun.Click += new System.EventHandler(this.buttonRun_Click);
-            this.buttonRun.KeyDown += new System.Windows.Forms.KeyEventHandler(this.buttonRun_KeyDown);
+            this.buttonRun.KeyDown += new System.Windows.Forms.KeyEventHandler(this.StartupForm_KeyDown);
             this.richTextIntro.BackColor = Color.FromArgb(208, 244, 255);
             this.richTextIntro.Font = new System.Drawing.Font("Tahoma", 9.75F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Bold))), System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
             this.richTextIntro.Location = new System.Drawing.Point(-1, 0);
@@ -101,7 +101,7 @@ namespace MyNamespace
             this.richTextIntro.Size = new System.Drawing.Size(565, 448);
             this.richTextIntro.TabIndex = 4;
             this.richTextIntro.Text = "";
-            this.richTextIntro.KeyDown += new System.Windows.Forms.KeyEventHandler(this.buttonRun_KeyDown);
+            this.richTextIntro.KeyDown += new System.Windows.Forms.KeyEventHandler(this.StartupForm_KeyDown);
             this.labelQSize.Location = new System.Drawing.Point(572, 40);
             this.labelQSize.Name = "labelQSize";
             this.labelQSize.Size = new System.Drawing.Size(112, 13);
@@ -124,7 +124,7 @@ namespace MyNamespace
             this.textBoxQSize.TabIndex = 8;
             this.textBoxQSize.Text = "10000";
             this.textBoxQSize.TextChanged += new System.EventHandler(this.textBoxQSize_TextChanged);
-            this.textBoxQSize.KeyDown += new System.Windows.Forms.KeyEventHandler(this.buttonRun_KeyDown);
+            this.textBoxQSize.KeyDown += new System.Windows.Forms.KeyEventHandler(this.StartupForm_KeyDown);
             this.textBoxRSize.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Bold))), System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
             this.textBoxRSize.Location = new System.Drawing.Point(583, 112);
             this.textBoxRSize.Name = "textBoxRSize";
@@ -132,7 +132,7 @@ namespace MyNamespace
             this.textBoxRSize.TabIndex = 9;
             this.textBoxRSize.Text = "500";
             this.textBoxRSize.TextChanged += new System.EventHandler(this.textBoxRSize_TextChanged);
-            this.textBoxRSize.KeyDown += new System.Windows.Forms.KeyEventHandler(this.buttonRun_KeyDown);
+            this.textBoxRSize.KeyDown += new System.Windows.Forms.KeyEventHandler(this.StartupForm_KeyDown);
             this.textBoxJLim.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Bold))));
             this.textBoxJLim.Location = new System.Drawing.Point(583, 168);
             this.textBoxJLim.Name = "textBoxJLim";
@@ -140,7 +140,7 @@ namespace MyNamespace
             this.textBoxJLim.TabIndex = 10;
             this.textBoxJLim.Text = "105000";
             this.textBoxJLim.TextChanged += new System.EventHandler(this.textBoxJLim_TextChanged);
-            this.textBoxJLim.KeyDown += new System.Windows.Forms.KeyEventHandler(this.buttonRun_KeyDown);
+            this.textBoxJLim.KeyDown += new System.Windows.Forms.KeyEventHandler(this.StartupForm_KeyDown);
             this.labelCyc.Location = new System.Drawing.Point(574, 208);
             this.labelCyc.Name = "labelCyc";
             this.labelCyc.Size = new System.Drawing.Size(100, 13);
@@ -153,7 +153,7 @@ namespace MyNamespace
             this.textBoxCyc.TabIndex = 12;
             this.textBoxCyc.Text = "1";
             this.textBoxCyc.TextChanged += new System.EventHandler(this.textBoxCyc_TextChanged);
-            this.textBoxCyc.KeyDown += new System.Windows.Forms.KeyEventHandler(this.buttonRun_KeyDown);
+            this.textBoxCyc.KeyDown += new System.Windows.Forms.KeyEventHandler(this.StartupForm_KeyDown);
             this.buttonDefault.Cursor = System.Windows.Forms.Cursors.Hand;
             this.buttonDefault.Location = new System.Drawing.Point(573, 336);
             this.buttonDefault.Name = "buttonDefault";
@@ -161,7 +161,7 @@ namespace MyNamespace
             this.buttonDefault.TabIndex = 13;
             this.buttonDefault.Text = "Default Settings";
             this.buttonDefault.Click += new System.EventHandler(this.buttonDefault_Click);
-            this.buttonDefault.KeyDown += new System.Windows.Forms.KeyEventHandler(this.buttonRun_KeyDown);
+            this.buttonDefault.KeyDown += new System.Windows.Forms.KeyEventHandler(this.StartupForm_KeyDown);
             this.textBoxPri.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Bold))));
             this.textBoxPri.Location = new System.Drawing.Point(582, 285);
             this.textBoxPri.Name = "textBoxPri";
@@ -169,7 +169,7 @@ namespace MyNamespace
             this.textBoxPri.TabIndex = 14;
             this.textBoxPri.Text = "-1";
             this.textBoxPri.TextChanged += new System.EventHandler(this.textBoxPri_TextChanged);
-            this.textBoxPri.KeyDown += new System.Windows.Forms.KeyEventHandler(this.buttonRun_KeyDown);
+            this.textBoxPri.KeyDown += new System.Windows.Forms.KeyEventHandler(this.StartupForm_KeyDown);
             this.labelPri.Location = new System.Drawing.Point(576, 266);
             this.labelPri.Name = "labelPri";
             this.labelPri.Size = new System.Drawing.Size(96, 16);
@@ -197,7 +197,7 @@ namespace MyNamespace
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "<App.Title> - Startup";
             this.Closing += new System.ComponentModel.CancelEventHandler(this.StartupForm_Closing);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.buttonRun_KeyDown);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.StartupForm_KeyDown);
             this.Load += new System.EventHandler(this.StartupForm_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
@@ -395,7 +395,7 @@ namespace MyNamespace
         {
             Dispose(true);
         }
-        private void buttonRun_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+        private void StartupForm_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Escape)
             {
